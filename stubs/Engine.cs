@@ -281,11 +281,6 @@ namespace UnityEngine
 		public static float deltaTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
-
-		public static float time
-		{
-			get { return (float)PlayerLoop.time; }
-		}
 	}
 
 	public static class Input
