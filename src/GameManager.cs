@@ -51,6 +51,8 @@ public class GameManager : MonoBehaviour
 	public static int CheckPause = 0;
 	public static int CheckNext;
 
+	Coroutine SlowMotion;
+
 	void Start () 
 	{
 
@@ -232,11 +234,12 @@ public class GameManager : MonoBehaviour
 		GamePanal.SetActive (false);
 		PausePanal.SetActive (true);
 		CheckPause = 1;
-		StartCoroutine(DoSlow());
+		SlowMotion = StartCoroutine(DoSlow());
 	}
 
 	/// <summary>
-	/// The slowdown starts one second after pausing, and the game still moves at 2% speed.
+	/// The slowdown starts one second after pausing, unless Resume comes first, and the game still
+	/// moves at 2% speed.
 	/// </summary>
 	IEnumerator DoSlow()
 	{
@@ -246,6 +249,7 @@ public class GameManager : MonoBehaviour
 
 	public void Resume()
 	{
+		StopCoroutine (SlowMotion);
 		Admob.Instance ().removeBanner ("defaultBanner");
 		Admob.Instance ().showBannerRelative (AdSize.Banner, AdPosition.TOP_LEFT , 0, "defaultBanner");
 

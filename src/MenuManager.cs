@@ -593,13 +593,11 @@ public class MenuManager : MonoBehaviour
 	
 	public void Next5Function()
 	{
-		// This handler shifts the cars by 1.0, where the other arrow handlers shift them by 0.1 or
-		// 0.2.
-		Car1.transform.position = new Vector3(Car1.transform.position.x,Car1.transform.position.y + 1.0f,Car1.transform.position.z);
-		Car2.transform.position = new Vector3(Car2.transform.position.x,Car2.transform.position.y + 1.0f,Car2.transform.position.z);
-		Car3.transform.position = new Vector3(Car3.transform.position.x,Car3.transform.position.y + 1.0f,Car3.transform.position.z);
-		Car4.transform.position = new Vector3(Car4.transform.position.x,Car4.transform.position.y + 1.0f,Car4.transform.position.z);
-		Car5.transform.position = new Vector3(Car5.transform.position.x,Car5.transform.position.y + 1.0f,Car5.transform.position.z);
+		Car1.transform.position = new Vector3(Car1.transform.position.x,Car1.transform.position.y + 0.1f,Car1.transform.position.z);
+		Car2.transform.position = new Vector3(Car2.transform.position.x,Car2.transform.position.y + 0.2f,Car2.transform.position.z);
+		Car3.transform.position = new Vector3(Car3.transform.position.x,Car3.transform.position.y + 0.1f,Car3.transform.position.z);
+		Car4.transform.position = new Vector3(Car4.transform.position.x,Car4.transform.position.y + 0.1f,Car4.transform.position.z);
+		Car5.transform.position = new Vector3(Car5.transform.position.x,Car5.transform.position.y + 0.1f,Car5.transform.position.z);
 
 		NitroYes.SetActive (true);
 		NitroNot.SetActive (false);

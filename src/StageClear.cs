@@ -75,6 +75,8 @@ public class StageClear : MonoBehaviour
         RateUsPanel.SetActive(false);
 
         EndLight.SetActive(true);
+
+        CheckComplete = 0;
     }
 
     IEnumerator Ruku()
@@ -85,7 +87,7 @@ public class StageClear : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && CheckComplete == 0)
         {
             admob.Admob.Instance().removeBanner("defaultBanner");
             admob.Admob.Instance().showBannerRelative(admob.AdSize.SmartBanner, admob.AdPosition.BOTTOM_CENTER, 0, "defaultBanner");
@@ -315,8 +317,8 @@ public class StageClear : MonoBehaviour
     }
     void WatingFunction()
     {
-        // This field is static, so the value survives scene loads. This class only ever sets it to
-        // 1.
+        // The goal pays once: a later entry changes nothing until Start clears this for the next
+        // level.
         CheckComplete = 1;
         // Kinematic bodies stop reacting to physics, which holds every car still during the
         // celebration.

@@ -29,7 +29,7 @@ public class TimeBody : MonoBehaviour
 
         if (Input.GetKeyUp(KeyCode.Return))
         {
-            StopRewind();
+            ReleaseRewind();
         }
     }
     public void PressRewind()

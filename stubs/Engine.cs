@@ -206,6 +206,11 @@ namespace UnityEngine
 			return coroutine;
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			PlayerLoop.coroutines.Remove(routine);
+		}
+
 		public static void print(object message)
 		{
 			Console.WriteLine(message);

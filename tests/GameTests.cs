@@ -62,6 +62,8 @@ public class GameTests
 		Assert.True(Active("GamePanal"));
 		Assert.False(Active("PausePanal"));
 		Assert.Equal("Banner TOP_LEFT", Banner());
+		Run("tap Pause", "wait 0.5", "tap Resume", "wait 1");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -149,6 +151,9 @@ public class GameTests
 		Assert.False(Active("CompletePanal"));
 		Run("wait 0.1");
 		Assert.True(Active("CompletePanal"));
+		Run("enter Goal");
+		Assert.Equal(65000, PlayerPrefs.GetInt("Coins"));
+		Assert.Empty(Ads());
 	}
 
 	[Fact]
@@ -193,7 +198,7 @@ public class GameTests
 		Run("wait 2");
 		Assert.Equal(10, Car1.position.z);
 		Run("up Return");
-		Assert.False(Kinematic("Car1"));
+		Assert.False(Kinematic("Car1") || Active("RewindEffectVisual"));
 		Run("tap PressRewind", "wait 0.1");
 		Assert.True(Kinematic("Car1"));
 		Run("tap ReleaseRewind");

@@ -89,7 +89,7 @@ public class MenuTests
 		Assert.True(Active("Car5") && Active("Back4"));
 		Assert.False(Active("Car4") || Active("Next5"));
 		Assert.Equal("120000", Text("UnlockCoins"));
-		Assert.Equal(1.3f, Object("Car1").transform.position.y, 4);
+		Assert.Equal(0.4f, Object("Car1").transform.position.y, 4);
 		Run("tap Next4Function", "tap Next3Function", "tap Next2Function");
 		Assert.Equal(2, MenuManager.CheckCarSelection);
 		Assert.True(Active("Car2") && Active("Back1"));
