@@ -322,11 +322,11 @@ public class StageClear : MonoBehaviour
         CheckComplete = 1;
         // Kinematic bodies stop reacting to physics, which holds every car still during the
         // celebration.
-        Car1.GetComponent<Rigidbody>().GetComponent<Rigidbody>().isKinematic = true;
-        Car2.GetComponent<Rigidbody>().GetComponent<Rigidbody>().isKinematic = true;
-        Car3.GetComponent<Rigidbody>().GetComponent<Rigidbody>().isKinematic = true;
-        Car4.GetComponent<Rigidbody>().GetComponent<Rigidbody>().isKinematic = true;
-        Car5.GetComponent<Rigidbody>().GetComponent<Rigidbody>().isKinematic = true;
+        Car1.GetComponent<Rigidbody>().isKinematic = true;
+        Car2.GetComponent<Rigidbody>().isKinematic = true;
+        Car3.GetComponent<Rigidbody>().isKinematic = true;
+        Car4.GetComponent<Rigidbody>().isKinematic = true;
+        Car5.GetComponent<Rigidbody>().isKinematic = true;
         // EndLight stays active but is shifted 200 units on each axis, so (10, 0, 5) becomes (210,
         // 200, 205).
         EndLight.transform.position = new Vector3(EndLight.transform.position.x + 200, EndLight.transform.position.y + 200, EndLight.transform.position.z + 200);
