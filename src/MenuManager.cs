@@ -85,7 +85,7 @@ public class MenuManager : MonoBehaviour
 	{
 		Advertisement.Initialize ("UNITY_ADS_GAME_ID");
 
-		Heyzap.HeyzapAds.start("HEYZAP_PUBLISHER_ID", 0);
+		Heyzap.HeyzapAds.start("HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
 		Heyzap.HZVideoAd.fetch();
 		Heyzap.HZInterstitialAd.fetch();
 		NitroNot.SetActive(false);

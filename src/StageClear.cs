@@ -48,7 +48,7 @@ public class StageClear : MonoBehaviour
         // The ad SDKs start and fetch interstitials at scene load so one may be ready when the
         // goal is reached.
         Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
-        Heyzap.HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+        Heyzap.HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
         Heyzap.HZVideoAd.fetch();
         Heyzap.HZInterstitialAd.fetch();
         admob.Admob.Instance().initAdmob("YOUR_ADMOB_BANNER_ID", "YOUR_ADMOB_INTERSTITIAL_ID");
